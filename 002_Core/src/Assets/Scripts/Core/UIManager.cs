@@ -164,6 +164,7 @@ public class UIManager : SingletonMono<UIManager>
 			else 
 			{
 				gameSpeed.gameObject.SetActive(false);
+				SingletonMono<GameManager>.Instance.gameSpeed = 1.0f;
 			}
 		}
 		

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PopupUpgrade : SingletonMono<PopupUpgrade>
+{
+	public bool IsOpen()
+	{
+		return gameObject.activeSelf;
+	}
+}
