@@ -195,4 +195,192 @@ public class JobTests
 		Assert.DoesNotContain("Item0", Do("show UI Root/HUD/ReservedSlots"));
 		Assert.Equal("", Do("click UI Root/MenuButtons/Stat", "show UI Root/HUD/ReservedSlots").Split('\n')[1]);
 	}
+
+	[Fact]
+	public void J9_StoreSellsThroughBillingJewelsAndFreeBuffs()
+	{
+		Start(u => u.asset[1] = 20);
+		Do("click UI Root/MenuButtons/Store", "click UI Root/Menus/Store/Item0", "click UI Root/Menus/Store/Item10");
+		Assert.Equal(20, Data.GetAsset(AssetType.Jewel));
+		Assert.Equal(0, Data.userData.GetRemainBuffTime(StoreBuffType.AutoRestart));
+		Billing.paid = true;
+		Do("click UI Root/Menus/Store/Item0", "click UI Root/Menus/Store/Item15");
+		Billing.paid = false;
+		Assert.Equal(130, Data.GetAsset(AssetType.Jewel));
+		Do("click UI Root/Menus/Store/Item7", "click UI Root/Menus/Store/Item9", "click UI Root/Menus/Store/Item13", "click UI Root/Menus/Store/Item13", "click UI Root/Menus/Store/Item14");
+		Assert.Equal(new int[] { 1000, 110, 6 }, Data.userData.asset);
+		Assert.InRange(Data.userData.GetRemainBuffTime(StoreBuffType.AutoRestart), 1795, 1800);
+		Assert.InRange(Data.userData.GetRemainBuffTime(StoreBuffType.GameSpeedUp), 8995, 9000);
+		Assert.Contains("AutoRestart/Remain: \"30m\"", Do("wait 1", "show UI Root/HUD"));
+	}
+
+	[Fact]
+	public void J9_ShortOfJewelsOpensPurchase3()
+	{
+		Start();
+		Do("click UI Root/MenuButtons/Store", "click UI Root/Menus/Store/Item8", "wait 0.5");
+		Assert.Equal(0, Data.GetAsset(AssetType.Gold));
+		Assert.Contains("PopupPurchase3/Popup/Content", Do("show UI Root/Popup"));
+	}
+
+	[Fact]
+	public void J10_PopupsTakeTheInputAndPauseTheBattle()
+	{
+		Start();
+		Do("call ShowPopup Purchase1", "wait 0.5");
+		Assert.False(UI.IsExistActivePopup());
+		Do("call ShowPopup GameOver", "wait 0.15");
+		Assert.InRange(UI.gameOverPopup.transform.Find("Popup").localScale.x, 0.3f, 0.7f);
+		Assert.Equal(8, UI.gameOverPopup.layer);
+		Assert.StartsWith("refused", Do("wait 0.5", "click UI Root/MenuButtons/Skill"));
+		Assert.True(SingletonMono<GameManager>.Instance.IsPauseBattle());
+		Assert.Equal("True\n", Do("call IsExistActivePopup"));
+		Do("call CloseActivePopup", "wait 0.5");
+		Assert.False(UI.gameOverPopup.activeSelf || SingletonMono<GameManager>.Instance.IsPauseBattle());
+		Assert.StartsWith("clicked", Do("click UI Root/MenuButtons/Skill"));
+		Do("click UI Root/Team", "wait 0.5");
+		Assert.Contains("Units/Item2/Label: \"Wizard Lv.1\"", Do("show UI Root/Popup/PopupUnit"));
+		Do("call CloseActivePopup", "wait 0.5", "call ShowConfirmPopup Gift");
+		Assert.True(UI.confirmPopup.activeSelf);
+	}
+
+	[Fact]
+	public void J11_CountersCountUpInHalfASecond()
+	{
+		Start();
+		Do("click UI Root/MenuButtons/FreeCharge", "click UI Root/Menus/FreeCharge/AD0/Button", "wait 0.25");
+		Assert.InRange(int.Parse(UI.jewelText.text), 1, 29);
+		Assert.Contains("Jewel: \"30\"", Do("wait 0.3", "show UI Root/HUD"));
+	}
+
+	[Fact]
+	public void J12_ClearBonusBannerSlidesInAndGoes()
+	{
+		Start();
+		string banner = Do("call ShowClearBonus 10, Gold, 100", "wait 1", "show UI Root/ClearBonus1");
+		Assert.Contains("Attack: \"+10\"", banner);
+		Assert.Contains("Amount: \"+100\"", banner);
+		Assert.Contains("Icon: sprite=gold", banner);
+		Assert.Equal(-130.44f, UI.clearBonus1.transform.position.x, 0.01f);
+		Do("wait 5.5");
+		Assert.False(UI.clearBonus1.activeSelf);
+		Assert.Contains("Icon: sprite=jewel", Do("call ShowClearBonus 0, Jewel, 50", "wait 1", "show UI Root/ClearBonus2"));
+	}
+
+	[Fact]
+	public void J13_PvPMatchCountdownBattleAndResult()
+	{
+		Start();
+		Do("click UI Root/MenuButtons/PvP", "click UI Root/Menus/PvP/Item1", "wait 1");
+		Assert.Contains("match", GameServer.requests[GameServer.requests.Count - 1]);
+		string screen = Do("show UI Root/HUD");
+		Assert.Contains("OpponentName: \"Rival\"", screen);
+		Assert.Contains("PortraitOpponent: portrait=blank", screen);
+		Assert.Contains("(disabled)", Do("show UI Root/Menus/PvP/Item0"));
+		Do("wait 9.5");
+		Assert.Contains("sound: bell\nsound: timer\nsound: timer\nsound: timer\nsound: timer\nsound: gamestart", console.ToString().Replace("\r", ""));
+		Assert.Contains("StageTitle: \"arena\"", Do("show UI Root/HUD"));
+		Assert.Contains("Item1/Label: \"Battle\"", Do("show UI Root/Menus/PvP"));
+		Assert.Empty(SingletonMono<UnitManager>.Instance.GetComponentsInChildren<Unit>(true));
+		Assert.Contains("Win 1  Lose 0  Rate 100%", Do("wait 30.5", "show UI Root/PvPInfo"));
+		Assert.DoesNotContain("disabled", Do("show UI Root/Menus/PvP"));
+		Assert.False(SingletonMono<GameManager>.Instance.isPvPMode);
+		Assert.Equal(3, SingletonMono<UnitManager>.Instance.GetComponentsInChildren<Unit>(true).Length);
+	}
+
+	[Fact]
+	public void J13_AStrongerOpponentMeansALoss()
+	{
+		Start();
+		Do("click UI Root/MenuButtons/PvP", "click UI Root/Menus/PvP/Item0");
+		Data.opponentUserData.characters[2].level = 2;
+		Assert.Contains("Win 0  Lose 1  Rate 0%", Do("wait 41", "show UI Root/PvPInfo"));
+	}
+
+	[Fact]
+	public void J14_DailyRewardOpensTheRouletteOnceADay()
+	{
+		PlayerPrefs.DeleteAll();
+		Scene.Load();
+		Do("click UI Root/Popup/PopupReward/Popup/Button", "wait 0.5");
+		string screen = Do("show UI Root/Popup");
+		Assert.Contains("PopupSpin/Popup/Content: \"Roulette\"", screen);
+		Assert.DoesNotContain("PopupReward", screen);
+		Scene.Load();
+		Assert.False(UI.IsExistActivePopup());
+	}
+
+	[Fact]
+	public void J15_AWaitingGiftIsConfirmedAndAdded()
+	{
+		Start(u => u.gift = 50);
+		Assert.Contains("received a gift of 50 jewels", Do("wait 12", "show UI Root/Popup/PopupConfirm"));
+		Do("click UI Root/Popup/PopupConfirm/Popup/OK", "wait 0.5");
+		Assert.Equal(50, Data.GetAsset(AssetType.Jewel));
+		Assert.Equal(0, Data.userData.gift);
+		Assert.StartsWith("consumeGift", GameServer.requests[0]);
+		Assert.StartsWith("saveUserData", GameServer.requests[1]);
+		Assert.False(UI.confirmPopup.activeSelf);
+	}
+
+	[Fact]
+	public void J15_NoGiftPopupOverAnotherPopup()
+	{
+		Start(u => u.gift = 50);
+		Do("call ShowPopup Menu", "wait 12");
+		Assert.False(UI.confirmPopup.activeSelf);
+	}
+
+	[Fact]
+	public void J16_ReviewGivesJewelsOnce()
+	{
+		Start();
+		Do("call ShowEventPopup", "wait 0.5", "click UI Root/Popup/PopupEvent/Popup/Close", "wait 0.5");
+		Assert.False(UI.IsExistActivePopup());
+		Do("call ShowEventPopup", "wait 0.5", "click UI Root/Popup/PopupEvent/Popup/Review", "wait 0.5");
+		Assert.Contains("open url: " + Global.REVIEW_URL, console.ToString());
+		Assert.Equal(100, Data.GetAsset(AssetType.Jewel));
+		Do("call ShowEventPopup", "wait 0.5");
+		Assert.False(UI.IsExistActivePopup());
+	}
+
+	[Fact]
+	public void J17_RewardedAdsThenTheButtonWaitsTenMinutes()
+	{
+		Start();
+		Do("click UI Root/MenuButtons/FreeCharge", "click UI Root/Menus/FreeCharge/AD0/Button", "click UI Root/Menus/FreeCharge/AD1/Button", "wait 0.5");
+		Assert.Equal(30, Data.GetAsset(AssetType.Jewel));
+		Assert.Equal(300, Data.GetAsset(AssetType.Gold));
+		Assert.Equal("adLog Jewel", GameServer.requests[0]);
+		Assert.Matches("AD0/Button: \\[button\\] \\(disabled\\)\n.*Label: \"(09:5.|10:00)\"", Do("show UI Root/Menus/FreeCharge"));
+		PlayerPrefs.SetString("ADTIME0", Util.AddSeconds(Util.Now(), -660));
+		Assert.Contains("AD0/Button/Label: \"Show AD\"", Do("wait 0.2", "show UI Root/Menus/FreeCharge"));
+		Assert.StartsWith("clicked", Do("click UI Root/Menus/FreeCharge/AD0/Button"));
+	}
+
+	[Fact]
+	public void J18_JapaneseUsersGetTheJapaneseFont()
+	{
+		string lang = Environment.GetEnvironmentVariable("LANG");
+		Environment.SetEnvironmentVariable("LANG", "ja_JP.UTF-8");
+		Start();
+		string screen = Do("wait 0.5", "show");
+		Environment.SetEnvironmentVariable("LANG", null);
+		Start();
+		string english = Do("show");
+		Environment.SetEnvironmentVariable("LANG", lang);
+		Assert.DoesNotContain("font=English", screen);
+		Assert.Contains("AllyName: \"Player\" font=Japanese", screen);
+		Assert.Contains("AllyName: \"Player\" font=Korean", english);
+		Assert.Contains("Stat/Label: \"Stat\" font=English", english);
+	}
+
+	[Fact]
+	public void J19_ReceiptKeysDeobfuscate()
+	{
+		Assert.Contains("CN=Apple Root CA", X509CertificateLoader.LoadCertificate(AppleTangle.Data()).Subject);
+		RSA key = RSA.Create();
+		key.ImportSubjectPublicKeyInfo(GooglePlayTangle.Data(), out int read);
+		Assert.Equal(2048, key.KeySize);
+	}
 }

@@ -73,7 +73,11 @@ namespace UnityEngine
 
 		static void Call(MonoBehaviour b, string methodName)
 		{
-			MethodInfo method = b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+			MethodInfo method = null;
+			for(Type t = b.GetType(); method == null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+			}
 			if(method == null) return;
 			try
 			{
