@@ -38,12 +38,12 @@ public static class Program
 		return line == "" ? "" : "commands: show [path], click path, call Method arg, arg..., wait seconds, quit\n";
 	}
 
-	// Each active object under the path that has a text, a sprite or a button.
+	// Each active object under the path (marked when it is itself inactive) that has a text, a sprite or a button.
 	static string Show(string path)
 	{
 		GameObject go = GameObject.Find(path);
 		if(go == null) return "no object " + path + "\n";
-		StringBuilder text = new StringBuilder();
+		StringBuilder text = new StringBuilder(go.activeInHierarchy ? "" : path + ": (inactive)\n");
 		Describe(go.transform, path.Trim('/'), text);
 		return text.ToString();
 	}
