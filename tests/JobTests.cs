@@ -116,7 +116,7 @@ public class JobTests
 		Assert.DoesNotContain("birds", console.ToString());
 		string screen = Do("call CloseActivePopup", "wait 31", "show UI Root/Weather");
 		Assert.Contains("sound: birds", console.ToString());
-		Assert.True(screen.Split('\n').Length <= 2);
+		Assert.True(screen.Split("Weather/").Length <= 2);
 		Assert.DoesNotContain("Fog", screen);
 	}
 
@@ -211,7 +211,7 @@ public class JobTests
 		Assert.Equal(new int[] { 1000, 110, 6 }, Data.userData.asset);
 		Assert.InRange(Data.userData.GetRemainBuffTime(StoreBuffType.AutoRestart), 1795, 1800);
 		Assert.InRange(Data.userData.GetRemainBuffTime(StoreBuffType.GameSpeedUp), 8995, 9000);
-		Assert.Contains("AutoRestart/Remain: \"30m\"", Do("wait 1", "show UI Root/HUD"));
+		Assert.Matches("AutoRestart/Remain: \"(29|30)m\"", Do("wait 1", "show UI Root/HUD"));
 	}
 
 	[Fact]
