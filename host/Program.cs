@@ -12,6 +12,7 @@ public static class Program
 		Scene.Load();
 		string line;
 		while((line = Console.ReadLine()) != null && line.Trim() != "quit") Console.Write(Execute(line));
+		PlayerPrefs.Save();
 	}
 
 	public static string Execute(string line)

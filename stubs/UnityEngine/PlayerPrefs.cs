@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs: kept in PlayerPrefs.json (key to value) in the working directory.
+// Stand-in for UnityEngine.PlayerPrefs: kept in PlayerPrefs.json (key to value) in the working directory, written on Save.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -36,7 +36,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value)
 		{
 			Values()[key] = value;
-			Save();
 		}
 
 		public static void Save()
