@@ -48,7 +48,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_NewUserStartsWithDefaultsAndSavedDataIsShownOnRestart()
+	public void NewUserStartsWithDefaultsAndSavedDataIsShownOnRestart()
 	{
 		PlayerPrefs.DeleteAll();
 		Scene.Load();
@@ -68,7 +68,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_HeartsRechargeOneEveryTenMinutes()
+	public void HeartsRechargeOneEveryTenMinutes()
 	{
 		Start(u => u.asset[2] = 2);
 		Assert.Contains("Hearts: \"2/5\"", Do("show UI Root/HUD"));
@@ -80,7 +80,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_NoRechargeAtTheMaximum()
+	public void NoRechargeAtTheMaximum()
 	{
 		Start();
 		string hud = Do("wait 601", "show UI Root/HUD");
@@ -90,7 +90,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_StoreBuffsShowTheirTimeAndSpeedUpTheGameWhileTheyRun()
+	public void StoreBuffsShowTheirTimeAndSpeedUpTheGameWhileTheyRun()
 	{
 		Start(u =>
 		{
@@ -109,7 +109,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_WeatherAndBirdsongChangeOnlyWhileTheBattleRuns()
+	public void WeatherAndBirdsongChangeOnlyWhileTheBattleRuns()
 	{
 		Start();
 		Do("call ShowPopup Menu", "wait 60");
@@ -121,7 +121,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_MenuTabsShowTheirMenuAlone()
+	public void MenuTabsShowTheirMenuAlone()
 	{
 		Start();
 		foreach(GameMenu menu in Enum.GetValues(typeof(GameMenu)))
@@ -142,7 +142,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_CharacterSlotsSelectOneAtATime()
+	public void CharacterSlotsSelectOneAtATime()
 	{
 		Start();
 		Do("click UI Root/Characters/Character1", "wait 0.5");
@@ -161,7 +161,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_StatButtonsFollowTheSelectedClass()
+	public void StatButtonsFollowTheSelectedClass()
 	{
 		Start();
 		string[] expected = { "Attack Defence", "Attack Haste", "SpellPower Cooltime" };
@@ -177,7 +177,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_SkillsUpgradeForGoldAndReserveCasts()
+	public void SkillsUpgradeForGoldAndReserveCasts()
 	{
 		Start(u => u.asset[0] = 150);
 		Do("click UI Root/MenuButtons/Skill", "wait 0.5", "click UI Root/Menus/Skill/SkillView/Grid/Item1/PurchaseButton", "wait 0.5");
@@ -197,7 +197,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_StoreSellsThroughBillingJewelsAndFreeBuffs()
+	public void StoreSellsThroughBillingJewelsAndFreeBuffs()
 	{
 		Start(u => u.asset[1] = 20);
 		Do("click UI Root/MenuButtons/Store", "click UI Root/Menus/Store/Item0", "click UI Root/Menus/Store/Item10");
@@ -215,7 +215,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_ShortOfJewelsOpensPurchase3()
+	public void ShortOfJewelsOpensPurchase3()
 	{
 		Start();
 		Do("click UI Root/MenuButtons/Store", "click UI Root/Menus/Store/Item8", "wait 0.5");
@@ -224,7 +224,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_PopupsTakeTheInputAndPauseTheBattle()
+	public void PopupsTakeTheInputAndPauseTheBattle()
 	{
 		Start();
 		Do("call ShowPopup Purchase1", "wait 0.5");
@@ -245,7 +245,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_CountersCountUpInHalfASecond()
+	public void CountersCountUpInHalfASecond()
 	{
 		Start();
 		Do("click UI Root/MenuButtons/FreeCharge", "click UI Root/Menus/FreeCharge/AD0/Button", "wait 0.25");
@@ -254,7 +254,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_ClearBonusBannerSlidesInAndGoes()
+	public void ClearBonusBannerSlidesInAndGoes()
 	{
 		Start();
 		string banner = Do("call ShowClearBonus 10, Gold, 100", "wait 1", "show UI Root/ClearBonus1");
@@ -268,7 +268,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_PvPMatchCountdownBattleAndResult()
+	public void PvPMatchCountdownBattleAndResult()
 	{
 		Start();
 		Do("click UI Root/MenuButtons/PvP", "click UI Root/Menus/PvP/Item1", "wait 1");
@@ -289,7 +289,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_AStrongerOpponentMeansALoss()
+	public void AStrongerOpponentMeansALoss()
 	{
 		Start();
 		Do("click UI Root/MenuButtons/PvP", "click UI Root/Menus/PvP/Item0");
@@ -298,7 +298,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_DailyRewardOpensTheRouletteOnceADay()
+	public void DailyRewardOpensTheRouletteOnceADay()
 	{
 		PlayerPrefs.DeleteAll();
 		Scene.Load();
@@ -311,7 +311,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_AWaitingGiftIsConfirmedAndAdded()
+	public void AWaitingGiftIsConfirmedAndAdded()
 	{
 		Start(u => u.gift = 50);
 		Assert.Contains("received a gift of 50 jewels", Do("wait 12", "show UI Root/Popup/PopupConfirm"));
@@ -324,7 +324,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_NoGiftPopupOverAnotherPopup()
+	public void NoGiftPopupOverAnotherPopup()
 	{
 		Start(u => u.gift = 50);
 		Do("call ShowPopup Menu", "wait 12");
@@ -332,7 +332,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_ReviewGivesJewelsOnce()
+	public void ReviewGivesJewelsOnce()
 	{
 		Start();
 		Do("call ShowEventPopup", "wait 0.5", "click UI Root/Popup/PopupEvent/Popup/Close", "wait 0.5");
@@ -345,7 +345,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J17_RewardedAdsThenTheButtonWaitsTenMinutes()
+	public void RewardedAdsThenTheButtonWaitsTenMinutes()
 	{
 		Start();
 		Do("click UI Root/MenuButtons/FreeCharge", "click UI Root/Menus/FreeCharge/AD0/Button", "click UI Root/Menus/FreeCharge/AD1/Button", "wait 0.5");
@@ -359,7 +359,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J18_JapaneseUsersGetTheJapaneseFont()
+	public void JapaneseUsersGetTheJapaneseFont()
 	{
 		string lang = Environment.GetEnvironmentVariable("LANG");
 		Environment.SetEnvironmentVariable("LANG", "ja_JP.UTF-8");
@@ -376,7 +376,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J19_ReceiptKeysDeobfuscate()
+	public void ReceiptKeysDeobfuscate()
 	{
 		Assert.Contains("CN=Apple Root CA", X509CertificateLoader.LoadCertificate(AppleTangle.Data()).Subject);
 		RSA key = RSA.Create();
