@@ -122,7 +122,7 @@ public class UIManager : SingletonMono<UIManager>
 		ChangeWeather ();
 		ADButtonState ();
 		
-		//auto restartle gamespeed
+		//auto restart & game speed
 		if(Time.frameCount % 60 == 0) 
 		{
 			bool isAutoRestart = false;
@@ -857,7 +857,7 @@ public class UIManager : SingletonMono<UIManager>
 			{
 				mainMenus[i].SetActive(true);
 				
-				if(i == 2)
+				if(i == (int)GameMenu.Inventory)
 				{
 					isOpenInventory = true;
 					inventoryMenu.SetActive(true);
@@ -871,7 +871,7 @@ public class UIManager : SingletonMono<UIManager>
 						SingletonMono<PopupCharacter>.Instance.Open();
 					}
 				}
-				else if(i == 3)
+				else if(i == (int)GameMenu.PvP)
 				{
 					pvpInfo.SetActive (true);
 				}
@@ -1032,7 +1032,7 @@ public class UIManager : SingletonMono<UIManager>
 		go.transform.parent.gameObject.SetActive(false);
 		go.SetActive (false);
 		if(frame != null) frame.SetActive (false);
-		if(mainMenus[2].activeSelf == false) SetLayerActivePopup ();
+		if(mainMenus[(int)GameMenu.Inventory].activeSelf == false) SetLayerActivePopup ();
 	}
 	
 	public void AllPopupClose()
@@ -1056,7 +1056,7 @@ public class UIManager : SingletonMono<UIManager>
 			Transform tr = child.gameObject.transform.Find("Popup");
 			
 			
-			if(tr.gameObject.layer == 8)
+			if(tr.gameObject.layer == (int)LayerType.Popup)
 			{
 				SingletonMono<UIManager>.Instance.PopupAnimation(tr.gameObject, PopupAnimationType.Close, 0.0f);
 				break;
@@ -1073,7 +1073,7 @@ public class UIManager : SingletonMono<UIManager>
 			if(child.gameObject.activeSelf == false) continue;
 				
 			Transform tr = child.gameObject.transform.Find("Popup");
-			if(tr.gameObject.layer == 8)
+			if(tr.gameObject.layer == (int)LayerType.Popup)
 			{
 				return true;
 
